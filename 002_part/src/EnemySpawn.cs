@@ -1,0 +1,328 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Drifts sideways between min_point and max_point, follows the player along z, and spawns cars,
+/// enemy bikes and pickups from its own position.
+/// </summary>
+[Serializable]
+public class EnemySpawn : MonoBehaviour
+{
+	public GameObject[] cars;
+
+	public GameObject[] bost_nos;
+
+	public GameObject[] enemyBikes;
+
+	public float distance;
+
+	public GameObject player;
+
+	public float time = 1f;
+
+	private bool start;
+
+	public GameControl game_control;
+
+	public float min_point;
+
+	public float max_point;
+
+	public bool increase;
+
+	public float speed;
+
+	public int count_;
+
+	public float ab_timer;
+
+	public int GameBundles;
+
+	private int index;
+
+	private int index2;
+
+	public virtual void Update()
+	{
+		// Nothing moves or ticks until the "GameStart" pref is 1; ResetSpan sets it back to 1
+		// after a restart.
+		if (PlayerPrefs.GetInt("GameStart") != 1)
+		{
+			return;
+		}
+		if (increase)
+		{
+			// Random.Range(2, 10) on ints gives 2..9, so the drift speed is 2 to 9 units per
+			// second, re-rolled every frame. The frame that flips the direction does not move.
+			if (!(gameObject.transform.position.x < max_point))
+			{
+				increase = false;
+			}
+			else
+			{
+				float newX = gameObject.transform.position.x + Time.deltaTime * (float)UnityEngine.Random.Range(2, 10);
+				Vector3 position = gameObject.transform.position;
+				position.x = newX;
+				gameObject.transform.position = position;
+			}
+		}
+		else
+		{
+			if (!(gameObject.transform.position.x > min_point))
+			{
+				increase = true;
+			}
+			else
+			{
+				float newX2 = gameObject.transform.position.x - Time.deltaTime * (float)UnityEngine.Random.Range(2, 10);
+				Vector3 position2 = gameObject.transform.position;
+				position2.x = newX2;
+				gameObject.transform.position = position2;
+			}
+			if (ab_timer > 0f)
+			{
+				ab_timer -= Time.deltaTime;
+			}
+			else
+			{
+				// Each pickup sequence lasts at most 8 s, less than this 10 s reset, so two
+				// sequences never overlap.
+				ab_timer = 10f;
+				StartCoroutine(spawn_bos_nos());
+			}
+		}
+		if (!game_control.gameOver)
+		{
+			if (start)
+			{
+				// Keeps the spawner a fixed distance ahead of the player in z. This only starts
+				// once playerselect has set start, 1.4 s after StartSpannning.
+				float newZ = player.transform.position.z + distance;
+				Vector3 position3 = gameObject.transform.position;
+				position3.z = newZ;
+				gameObject.transform.position = position3;
+			}
+		}
+		else
+		{
+			// The name must match sapwn_obj exactly. It is cancelled on every frame while gameOver
+			// is true.
+			CancelInvoke("sapwn_obj");
+		}
+	}
+
+	public virtual void Start()
+	{
+		Debug.Log(RuntimeServices.op_Addition("tester:", (object)UnityEngine.Random.Range(1, 4)));
+		int mode = PlayerPrefs.GetInt("selectedMode");
+		if (mode == 0)
+		{
+			int mission = PlayerPrefs.GetInt("selectedMissioin");
+			// Missions outside 1..10 leave GameBundles at its Inspector value, which the pickup
+			// switch sends to the default sequence.
+			switch (mission)
+			{
+			case 1:
+				GameBundles = 1;
+				break;
+			case 2:
+				GameBundles = 2;
+				break;
+			case 3:
+				GameBundles = 2;
+				break;
+			case 4:
+				GameBundles = 3;
+				break;
+			case 5:
+				GameBundles = 2;
+				break;
+			case 6:
+				GameBundles = 2;
+				break;
+			case 7:
+				GameBundles = 2;
+				break;
+			case 8:
+				GameBundles = 4;
+				break;
+			case 9:
+				GameBundles = 4;
+				break;
+			case 10:
+				GameBundles = 4;
+				break;
+			}
+		}
+		else if (mode == 1)
+		{
+			// The integer upper bound is exclusive, so these modes get bundle 1, 2 or 3 and never
+			// 4.
+			GameBundles = UnityEngine.Random.Range(1, 4);
+		}
+		else if (mode == 2)
+		{
+			GameBundles = UnityEngine.Random.Range(1, 4);
+		}
+		else if (mode == 3)
+		{
+			GameBundles = UnityEngine.Random.Range(1, 4);
+		}
+	}
+
+	public virtual void StartSpannning()
+	{
+		// First car after 4 s, then every `time` seconds. Each call adds another schedule, so
+		// calling it again without CancelInvoke doubles the spawn rate.
+		InvokeRepeating("sapwn_obj", 4f, time);
+		StartCoroutine(playerselect());
+	}
+
+	public virtual void sapwn_obj()
+	{
+		// The index advances before use. With 3 cars the order is 1, 2, 0, 1, and so on. With one
+		// car it stays 0. An empty array throws.
+		index = ((!(index < cars.Length - 1)) ? 0 : (index + 1));
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(cars[index], this.gameObject.transform.position, Quaternion.identity);
+		// count_ is shared by cars, bikes and pickups, so every spawned object gets a distinct
+		// name suffix.
+		gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, string.Empty), count_);
+		count_++;
+		StartCoroutine(InsEnemy());
+	}
+
+	public virtual IEnumerator spawn_bos_nos()
+	{
+		// Bundles 1 and 2 need bost_nos[0..2]. Bundles 3 and 4 and the default need up to
+		// bost_nos[4]. Each pickup takes the spawner's x and z at the moment it spawns, at the
+		// fixed height 96.68038.
+		switch (GameBundles)
+		{
+		case 1:
+		{
+			GameObject obj_spawn3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn3.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(3f);
+			GameObject obj_spawn4 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn4.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn4.name, string.Empty), count_);
+			count_++;
+			break;
+		}
+		case 2:
+		{
+			GameObject obj_spawn6 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn6.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn6.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(3f);
+			GameObject obj_spawn7 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn7.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn7.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(2f);
+			GameObject obj_spawn8 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn8.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn8.name, string.Empty), count_);
+			count_++;
+			break;
+		}
+		case 3:
+		{
+			GameObject obj_spawn9 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn9.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn9.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(2f);
+			GameObject obj_spawn = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn.name, string.Empty), count_);
+			count_++;
+			GameObject obj_spawn2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn2.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(1f);
+			break;
+		}
+		case 4:
+		{
+			GameObject obj_spawn10 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn10.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn10.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(2f);
+			GameObject obj_spawn13 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn13.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn13.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(2f);
+			GameObject obj_spawn16 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn16.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn16.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(1f);
+			break;
+		}
+		default:
+		{
+			GameObject obj_spawn5 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn5.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn5.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(3f);
+			GameObject obj_spawn11 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn11.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn11.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(2f);
+			GameObject obj_spawn14 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn14.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn14.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(2f);
+			GameObject obj_spawn17 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn17.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn17.name, string.Empty), count_);
+			count_++;
+			yield return new WaitForSeconds(1f);
+			GameObject obj_spawn18 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			obj_spawn18.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn18.name, string.Empty), count_);
+			count_++;
+			break;
+		}
+		}
+	}
+
+	public virtual IEnumerator playerselect()
+	{
+		// Waits before reading game_control.bikes_, so that list has to be filled within 0.4 s.
+		yield return new WaitForSeconds(0.4f);
+		player = game_control.bikes_[PlayerPrefs.GetInt("Bike_Num", 0)];
+		yield return new WaitForSeconds(1f);
+		start = true;
+	}
+
+	public virtual IEnumerator ResetSpan()
+	{
+		yield return new WaitForSeconds(2f);
+		// Relies on the earlier schedule having been cancelled at game over. `start` and `player`
+		// keep their values from before the restart.
+		InvokeRepeating("sapwn_obj", 4f, time);
+		count_ = 0;
+		PlayerPrefs.SetInt("GameStart", 1);
+		Debug.Log("spawn restareted");
+	}
+
+	public virtual IEnumerator InsEnemy()
+	{
+		yield return new WaitForSeconds(1f);
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("EnemyBike");
+		// The count is taken before spawning, so no bike spawns while 12 or more objects tagged
+		// EnemyBike exist.
+		if (enemies.Length < 12)
+		{
+			index2 = ((!(index2 < enemyBikes.Length - 1)) ? 0 : (index2 + 1));
+			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(enemyBikes[index2], this.gameObject.transform.position, Quaternion.identity);
+			gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, string.Empty), count_);
+			count_++;
+		}
+	}
+
+	public EnemySpawn()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
