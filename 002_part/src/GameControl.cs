@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameControl : MonoBehaviour
+{
+	public bool gameOver;
+
+	public GameObject[] bikes_;
+}
