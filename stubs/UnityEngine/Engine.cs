@@ -38,14 +38,17 @@ namespace UnityEngine
                 Call(behaviour, "Update");
             for (Job due; (due = jobs.Where(job => job.at <= Time.time).OrderBy(job => job.at).FirstOrDefault()) != null;)
             {
-                if (due.routine != null || due.rate <= 0f)
-                    jobs.Remove(due);
-                else
-                    due.at += due.rate;
                 if (due.routine != null)
+                {
+                    jobs.Remove(due);
                     Resume(due);
+                    continue;
+                }
+                if (due.rate > 0f)
+                    due.at += due.rate;
                 else
-                    Call(due.owner, due.name);
+                    jobs.Remove(due);
+                Call(due.owner, due.name);
             }
         }
 
