@@ -79,7 +79,7 @@ void Run(float seconds)
     }
 }
 void ShowSpawner() => Console.WriteLine($"{Time.time:0.00} s: spawner at {spawnerObject.transform.position}, "
-    + $"player ({(spawner.player ?? bike).name}) at {(spawner.player ?? bike).transform.position}");
+    + $"player ({spawner.player.name}) at {spawner.player.transform.position}");
 
 Run(0.5f);
 rider.transform.localPosition = new Vector3(0.5f, 0f, 0.8f);
