@@ -48,7 +48,7 @@ public class PartOneTests
         Engine.Step(2.9f);
         Assert.Single(LocalNotification.Scheduled);
         Engine.Step(0.2f);
-        Assert.Equal((1, 3600L, "Hurry!", "Biker Fighters Are Waiting For You.", ""), LocalNotification.Scheduled[1]);
+        Assert.Equal((2, 3600L, "Hurry!", "Biker Fighters Are Waiting For You.", ""), LocalNotification.Scheduled[1]);
     }
 
     static ReardDaily ShowRewardPanel()

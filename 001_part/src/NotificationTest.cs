@@ -12,7 +12,7 @@ public class NotificationTest : MonoBehaviour
 
     private void Call()
     {
-        LocalNotification.SendNotification(1, 3600L, "Hurry!", "Biker Fighters Are Waiting For You.", new Color32(byte.MaxValue, 68, 68, byte.MaxValue), true, true, true, string.Empty, LocalNotification.NotificationExecuteMode.Inexact);
+        LocalNotification.SendNotification(2, 3600L, "Hurry!", "Biker Fighters Are Waiting For You.", new Color32(byte.MaxValue, 68, 68, byte.MaxValue), true, true, true, string.Empty, LocalNotification.NotificationExecuteMode.Inexact);
         this.sleepUntil = Time.time + 3600f;
     }
 
