@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The 002_part spawner, on a fresh scene with clean prefs, joined to a GameControl as the scene does.</summary>
+/// <summary>The spawner, on a fresh scene with clean prefs, joined to a GameControl as the scene does.</summary>
 public class EnemySpawnTests
 {
     readonly GameControl control;

@@ -5,10 +5,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The 001_part scripts, each on a fresh scene with clean prefs.</summary>
-public class PartOneTests
+/// <summary>Every script but the spawner, each on a fresh scene with clean prefs.</summary>
+public class ScriptTests
 {
-    public PartOneTests()
+    public ScriptTests()
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
