@@ -40,9 +40,9 @@ public class EnemySpawn : MonoBehaviour
 
 	public int GameBundles;
 
-	private int index;
+	private int carIndex;
 
-	private int index2;
+	private int enemyBikeIndex;
 
 	public virtual void Update()
 	{
@@ -184,11 +184,11 @@ public class EnemySpawn : MonoBehaviour
 	{
 		// The index advances before use. With 3 cars the order is 1, 2, 0, 1, and so on. With one
 		// car it stays 0. An empty array throws.
-		index = ((!(index < cars.Length - 1)) ? 0 : (index + 1));
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(cars[index], this.gameObject.transform.position, Quaternion.identity);
+		carIndex = ((!(carIndex < cars.Length - 1)) ? 0 : (carIndex + 1));
+		GameObject car = (GameObject)UnityEngine.Object.Instantiate(cars[carIndex], gameObject.transform.position, Quaternion.identity);
 		// count_ is shared by cars, bikes and pickups, so every spawned object gets a distinct
 		// name suffix.
-		gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, string.Empty), count_);
+		car.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(car.name, string.Empty), count_);
 		count_++;
 		StartCoroutine(InsEnemy());
 	}
@@ -202,81 +202,81 @@ public class EnemySpawn : MonoBehaviour
 		{
 		case 1:
 		{
-			GameObject obj_spawn3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn3.name, string.Empty), count_);
+			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(3f);
-			GameObject obj_spawn4 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn4.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn4.name, string.Empty), count_);
+			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			break;
 		}
 		case 2:
 		{
-			GameObject obj_spawn6 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn6.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn6.name, string.Empty), count_);
+			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(3f);
-			GameObject obj_spawn7 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn7.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn7.name, string.Empty), count_);
+			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject obj_spawn8 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn8.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn8.name, string.Empty), count_);
+			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			break;
 		}
 		case 3:
 		{
-			GameObject obj_spawn9 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn9.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn9.name, string.Empty), count_);
+			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject obj_spawn = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn.name, string.Empty), count_);
+			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
-			GameObject obj_spawn2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn2.name, string.Empty), count_);
+			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(1f);
 			break;
 		}
 		case 4:
 		{
-			GameObject obj_spawn10 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn10.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn10.name, string.Empty), count_);
+			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject obj_spawn13 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn13.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn13.name, string.Empty), count_);
+			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject obj_spawn16 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn16.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn16.name, string.Empty), count_);
+			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(1f);
 			break;
 		}
 		default:
 		{
-			GameObject obj_spawn5 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn5.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn5.name, string.Empty), count_);
+			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(3f);
-			GameObject obj_spawn11 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn11.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn11.name, string.Empty), count_);
+			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject obj_spawn14 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn14.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn14.name, string.Empty), count_);
+			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject obj_spawn17 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn17.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn17.name, string.Empty), count_);
+			GameObject pickup4 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup4.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup4.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(1f);
-			GameObject obj_spawn18 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
-			obj_spawn18.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(obj_spawn18.name, string.Empty), count_);
+			GameObject pickup5 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			pickup5.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup5.name, string.Empty), count_);
 			count_++;
 			break;
 		}
@@ -311,9 +311,9 @@ public class EnemySpawn : MonoBehaviour
 		// EnemyBike exist.
 		if (enemies.Length < 12)
 		{
-			index2 = ((!(index2 < enemyBikes.Length - 1)) ? 0 : (index2 + 1));
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(enemyBikes[index2], this.gameObject.transform.position, Quaternion.identity);
-			gameObject.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(gameObject.name, string.Empty), count_);
+			enemyBikeIndex = ((!(enemyBikeIndex < enemyBikes.Length - 1)) ? 0 : (enemyBikeIndex + 1));
+			GameObject enemyBike = (GameObject)UnityEngine.Object.Instantiate(enemyBikes[enemyBikeIndex], gameObject.transform.position, Quaternion.identity);
+			enemyBike.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemyBike.name, string.Empty), count_);
 			count_++;
 		}
 	}
