@@ -62,9 +62,8 @@ public class EnemySpawn : MonoBehaviour
 			}
 			else
 			{
-				float newX = gameObject.transform.position.x + Time.deltaTime * (float)UnityEngine.Random.Range(2, 10);
 				Vector3 position = gameObject.transform.position;
-				position.x = newX;
+				position.x += Time.deltaTime * UnityEngine.Random.Range(2, 10);
 				gameObject.transform.position = position;
 			}
 		}
@@ -76,10 +75,9 @@ public class EnemySpawn : MonoBehaviour
 			}
 			else
 			{
-				float newX2 = gameObject.transform.position.x - Time.deltaTime * (float)UnityEngine.Random.Range(2, 10);
-				Vector3 position2 = gameObject.transform.position;
-				position2.x = newX2;
-				gameObject.transform.position = position2;
+				Vector3 position = gameObject.transform.position;
+				position.x -= Time.deltaTime * UnityEngine.Random.Range(2, 10);
+				gameObject.transform.position = position;
 			}
 			if (ab_timer > 0f)
 			{
@@ -99,10 +97,9 @@ public class EnemySpawn : MonoBehaviour
 			{
 				// Keeps the spawner a fixed distance ahead of the player in z. This only starts
 				// once playerselect has set start, 1.4 s after StartSpannning.
-				float newZ = player.transform.position.z + distance;
-				Vector3 position3 = gameObject.transform.position;
-				position3.z = newZ;
-				gameObject.transform.position = position3;
+				Vector3 position = gameObject.transform.position;
+				position.z = player.transform.position.z + distance;
+				gameObject.transform.position = position;
 			}
 		}
 		else
@@ -115,7 +112,7 @@ public class EnemySpawn : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Debug.Log(RuntimeServices.op_Addition("tester:", (object)UnityEngine.Random.Range(1, 4)));
+		Debug.Log(RuntimeServices.op_Addition("tester:", UnityEngine.Random.Range(1, 4)));
 		int mode = PlayerPrefs.GetInt("selectedMode");
 		if (mode == 0)
 		{
@@ -185,7 +182,7 @@ public class EnemySpawn : MonoBehaviour
 		// The index advances before use. With 3 cars the order is 1, 2, 0, 1, and so on. With one
 		// car it stays 0. An empty array throws.
 		carIndex = ((!(carIndex < cars.Length - 1)) ? 0 : (carIndex + 1));
-		GameObject car = (GameObject)UnityEngine.Object.Instantiate(cars[carIndex], gameObject.transform.position, Quaternion.identity);
+		GameObject car = UnityEngine.Object.Instantiate(cars[carIndex], gameObject.transform.position, Quaternion.identity);
 		// count_ is shared by cars, bikes and pickups, so every spawned object gets a distinct
 		// name suffix.
 		car.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(car.name, string.Empty), count_);
@@ -202,40 +199,40 @@ public class EnemySpawn : MonoBehaviour
 		{
 		case 1:
 		{
-			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup1 = UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(3f);
-			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup2 = UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			break;
 		}
 		case 2:
 		{
-			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup1 = UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(3f);
-			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup2 = UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup3 = UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			break;
 		}
 		case 3:
 		{
-			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup1 = UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup2 = UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
-			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup3 = UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(1f);
@@ -243,15 +240,15 @@ public class EnemySpawn : MonoBehaviour
 		}
 		case 4:
 		{
-			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup1 = UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup2 = UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup3 = UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(1f);
@@ -259,23 +256,23 @@ public class EnemySpawn : MonoBehaviour
 		}
 		default:
 		{
-			GameObject pickup1 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup1 = UnityEngine.Object.Instantiate(bost_nos[0], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup1.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup1.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(3f);
-			GameObject pickup2 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup2 = UnityEngine.Object.Instantiate(bost_nos[1], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup2.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup2.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject pickup3 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup3 = UnityEngine.Object.Instantiate(bost_nos[2], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup3.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup3.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(2f);
-			GameObject pickup4 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup4 = UnityEngine.Object.Instantiate(bost_nos[3], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup4.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup4.name, string.Empty), count_);
 			count_++;
 			yield return new WaitForSeconds(1f);
-			GameObject pickup5 = (GameObject)UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
+			GameObject pickup5 = UnityEngine.Object.Instantiate(bost_nos[4], new Vector3(gameObject.transform.position.x, 96.68038f, gameObject.transform.position.z), Quaternion.identity);
 			pickup5.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(pickup5.name, string.Empty), count_);
 			count_++;
 			break;
@@ -312,7 +309,7 @@ public class EnemySpawn : MonoBehaviour
 		if (enemies.Length < 12)
 		{
 			enemyBikeIndex = ((!(enemyBikeIndex < enemyBikes.Length - 1)) ? 0 : (enemyBikeIndex + 1));
-			GameObject enemyBike = (GameObject)UnityEngine.Object.Instantiate(enemyBikes[enemyBikeIndex], gameObject.transform.position, Quaternion.identity);
+			GameObject enemyBike = UnityEngine.Object.Instantiate(enemyBikes[enemyBikeIndex], gameObject.transform.position, Quaternion.identity);
 			enemyBike.name = RuntimeServices.op_Addition(RuntimeServices.op_Addition(enemyBike.name, string.Empty), count_);
 			count_++;
 		}

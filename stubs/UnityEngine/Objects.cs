@@ -10,12 +10,12 @@ namespace UnityEngine
     {
         public string name;
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = (GameObject)original;
+            var source = original as GameObject;
             var clone = new GameObject(source.name + "(Clone)") { tag = source.tag };
             clone.transform.position = position;
-            return clone;
+            return clone as T;
         }
 
         public static void Destroy(Object obj)
